@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class PingPong : MonoBehaviour {
+  private Vector3 startPos;
+  private Vector3 endPos;
+  public Vector3 endOffset;
+  public float duration = 1.0f;
+  public float delay;
+  private Vector3 delta;
+  private string state = "initialize";
+
+  void Start () {
+    startPos = transform.position;
+    endPos = startPos + endOffset;
+    state = "ready";
+  }
+
+  void Update () {
+    transform.position += delta * Time.deltaTime;
+  }
+  
+  void OnEnable () {
+    // The OnEnable that comes before Start is skipped, because startPos isn't stored yet.
+    if (state == "initialize") {
+      return;
+    }
+    transform.position = startPos;
+    // Speed is endOffset per duration. For example, (0,2,0) over 1 s moves 2 units per second.
+    delta = endOffset / duration;
+  }
+}
