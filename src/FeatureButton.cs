@@ -60,7 +60,7 @@ public class FeatureButton : MonoBehaviour
 
 			//If already got coin bonus, don't show
 			case "CoinDoubler":
-				if (gameControl.coinDoubler || !eIAP.ready) canShow = false;
+				if (gameControl.coinDoublerUnlocked || !eIAP.ready) canShow = false;
 				break;
 
 			case "Promo":
