@@ -15,8 +15,14 @@ public class ChestTests : Play
 		Assert.Equal("6:00", eBonusTimer.MinutesToGo());
 		Assert.Contains("[sound] chestOpen", Do("wait 1.1"));
 		Do("wait 2");
-		Assert.Contains(Scene.Screens(), new[] { "RewardCoins", "RewardClams", "RewardTheme" });
-		Assert.True(Game.coins == 100 || Game.clams == 20 || Game.themeID != 0);
+		if (Scene.Screens() == "RewardCoins") Assert.Equal(100, Game.coins);
+		else if (Scene.Screens() == "RewardClams") Assert.Equal(20, Game.clams);
+		else
+		{
+			Assert.Equal("RewardTheme", Scene.Screens());
+			Assert.Equal(Game.rewardTheme, Game.themes[Game.themeID].id);
+			Assert.Equal("unlocked", Game.themes[Game.themeID].status);
+		}
 	}
 
 	[Fact]
