@@ -77,4 +77,17 @@ public class ChestTests : Play
 		Assert.True(Find<Transform>("MoreGames").gameObject.activeInHierarchy);
 		Assert.False(Find<Button>("Feature").interactable);
 	}
+
+	[Fact]
+	public void ACharacterRewardUnlocksItsThemeOrGivesAClamBonusWhenOwned()
+	{
+		Game.reward = "character";
+		Game.rewardTheme = "mermaid";
+		Game.Reward();
+		Assert.Equal("unlocked", Game.themes[1].status);
+		Assert.Equal(0, Game.clams);
+		Game.Reward();
+		Assert.Equal(10, Game.clams);
+		Assert.Equal("RewardTheme", Scene.Screens());
+	}
 }
