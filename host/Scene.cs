@@ -243,16 +243,24 @@ public static class Scene
 		heldKey = KeyCode.None;
 		string command = words.Length > 0 ? words[0] : string.Empty;
 		float x, y;
-		if (command == "tap" && words.Length == 2) { menu.DoAction(words[1]); Wait(FrameTime()); }
-		else if (command == "click" && words.Length >= 3) Click(words[1], words[2], words.Length > 3 ? words[3] : null);
-		else if (command == "key" && words.Length == 2 && Enum.TryParse(words[1], true, out heldKey) && heldKey != KeyCode.None) { Input.Press(heldKey); Wait(FrameTime()); }
-		else if (command == "pointer" && words.Length == 3 && float.TryParse(words[1], out x) && float.TryParse(words[2], out y)) { Input.mousePosition = new Vector3(x, y, 0f); Wait(FrameTime()); }
-		else if (command == "hold" || command == "release") { Input.Pointer(command == "hold"); Wait(FrameTime()); }
-		else if (command == "drag" && words.Length == 3 && float.TryParse(words[1], out x) && float.TryParse(words[2], out y)) Drag(x, y);
-		else if (command == "wait" && words.Length == 2 && float.TryParse(words[1], out x)) Wait(x);
-		else if (command == "show") Show();
-		else if (command == "quit") return false;
-		else { heldKey = KeyCode.None; Console.WriteLine("unknown command: " + line.Trim() + " (tap, click, key, pointer, hold, release, drag, wait, show, quit)"); }
+		try
+		{
+			if (command == "tap" && words.Length == 2) { menu.DoAction(words[1]); Wait(FrameTime()); }
+			else if (command == "click" && words.Length >= 3) Click(words[1], words[2], words.Length > 3 ? words[3] : null);
+			else if (command == "key" && words.Length == 2 && Enum.TryParse(words[1], true, out heldKey) && heldKey != KeyCode.None) { Input.Press(heldKey); Wait(FrameTime()); }
+			else if (command == "pointer" && words.Length == 3 && float.TryParse(words[1], out x) && float.TryParse(words[2], out y)) { Input.mousePosition = new Vector3(x, y, 0f); Wait(FrameTime()); }
+			else if (command == "hold" || command == "release") { Input.Pointer(command == "hold"); Wait(FrameTime()); }
+			else if (command == "drag" && words.Length == 3 && float.TryParse(words[1], out x) && float.TryParse(words[2], out y)) Drag(x, y);
+			else if (command == "wait" && words.Length == 2 && float.TryParse(words[1], out x)) Wait(x);
+			else if (command == "show") Show();
+			else if (command == "quit") return false;
+			else { heldKey = KeyCode.None; Console.WriteLine("unknown command: " + line.Trim() + " (tap, click, key, pointer, hold, release, drag, wait, show, quit)"); }
+		}
+		catch (Exception e)
+		{
+			// As the engine does with a button's handler: the exception is logged and play goes on.
+			Debug.LogException(e is TargetInvocationException ? e.InnerException : e);
+		}
 		if (wasHeld != KeyCode.None) Input.Release(wasHeld);
 		Frames.Repaint();
 		Console.WriteLine(Status());
@@ -271,9 +279,7 @@ public static class Scene
 			{
 				MethodInfo method = c.GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.Instance);
 				if (method == null || method.DeclaringType.Assembly != typeof(GameControl).Assembly) continue;
-				object[] args = method.GetParameters().Select(p => argument == null ? p.DefaultValue : Convert.ChangeType(argument, p.ParameterType)).ToArray();
-				try { method.Invoke(c, args); }
-				catch (Exception e) { Console.WriteLine("[exception] " + (e.InnerException ?? e).Message); }
+				method.Invoke(c, method.GetParameters().Select(p => argument == null ? p.DefaultValue : Convert.ChangeType(argument, p.ParameterType)).ToArray());
 				Wait(FrameTime());
 				return;
 			}

@@ -378,7 +378,7 @@ public class GameControl : MonoBehaviour
 			AddClam(rewardClams);
 			MenuAction("RewardClams");
 		}
-		else
+		else if (reward == "character")
 		{
 			int id = System.Array.FindIndex(themes, t => t.id == rewardTheme);
 			if (themes[id].status == "unlocked") AddClam(rewardClamBonus);
