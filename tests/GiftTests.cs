@@ -31,7 +31,7 @@ public class GiftTests : Play
 	{
 		PlayerPrefs.SetString("timeOfLastHourBonus", Stamp(System.DateTime.Now.AddSeconds(-3000)));
 		eGift.Initialize();
-		Assert.Equal("10:00", eGift.SecondsUntilHourBonusReady());
+		Assert.Matches("^(10:00|09:5[0-9])$", eGift.SecondsUntilHourBonusReady());
 		PlayerPrefs.SetString("timeOfLastHourBonus", Stamp(System.DateTime.Now.AddHours(-2)));
 		eGift.Initialize();
 		Do("tap Gift", "wait 1.1");

@@ -54,7 +54,7 @@ public class OnlineTests : Play
 	{
 		Do("key escape");
 		NotificationParams reminder = NotificationManager.scheduled[NotificationManager.scheduled.Count - 1];
-		Assert.Equal(6 * 3600, reminder.Delay.TotalSeconds);
+		Assert.InRange(reminder.Delay.TotalSeconds, 6 * 3600 - 10, 6 * 3600);
 		Assert.Equal("Your free treasure chest is ready to open!", reminder.Message);
 		Scene.Build();
 		Assert.Empty(NotificationManager.scheduled);

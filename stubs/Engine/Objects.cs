@@ -119,7 +119,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public void SendMessage(string method, SendMessageOptions options) { owner.SendMessage(method, options); }
 		public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessage(method, value, options); }
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.BroadcastMessage(method, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -174,8 +173,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return parentTransform == null ? euler : parentTransform.eulerAngles + euler; } set { localEulerAngles = parentTransform == null ? value : value - parentTransform.eulerAngles; } }
 		public Quaternion rotation { get { return Quaternion.Euler(eulerAngles); } set { eulerAngles = value.euler; } }
 		public void Rotate(float x, float y, float z) { localEulerAngles = euler + new Vector3(x, y, z); }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public Transform Find(string childName) { return children.FirstOrDefault(c => c.name == childName); }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
