@@ -5,17 +5,13 @@ namespace Replay
 {
 	public static class Recorder
 	{
-		public static bool recording;
-
 		public static void StartRecording()
 		{
-			recording = true;
 			Console.WriteLine("[replay] recording started");
 		}
 
 		public static void StopRecording()
 		{
-			recording = false;
 			Console.WriteLine("[replay] recording stopped");
 		}
 	}
