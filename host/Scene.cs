@@ -48,7 +48,7 @@ public static class Scene
 	{
 		Frames.Reset();
 		PlayGamesPlatform.Instance = new PlayGamesPlatform();
-		PlayGamesPlatform.Instance.Quests.all.Add(new Quest("Chest hunter: open 2 chests", "QUEST_EVENT_ID_PLACEHOLDER", 2, "clams:50"));
+		PlayGamesPlatform.Instance.Quests.all.Add(new Quest("Chest hunter: open 2 chests", "QUEST_EVENT_ID_PLACEHOLDER", 2, "50"));
 		Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0f);
 
 		GameObject cameraObject = Make("Main Camera", null, typeof(Camera));

@@ -70,16 +70,24 @@ public class GameControl : MonoBehaviour
 		audioSource = GetComponent<AudioSource>();
 		LoadSaved();
 		eGift.Initialize();
-		eBonusTimer.Initialize();
-		eTranslate.Initialize();
 		eIAP.Initialize(new string[] { piggyID, coinDoublerID, holidayPackID });
-		eAds.testMode = GetData("adDebug") == "on";
 		eAds.Initialize(gameID);
 		ePromo.Initialize();
 		eSocial.Initialize(gameID);
 		eNotifications.Initialize(buttonForeground);
 		eNotifications.Clear();
+		// Static, so a scene built again replaces the listener rather than adding a second one.
+		eQuests.onClaimed -= QuestClaimed;
+		eQuests.onClaimed += QuestClaimed;
 	} //Awake
+
+	/// <summary>
+	/// A claimed quest's reward data is a clam count.
+	/// </summary>
+	static void QuestClaimed(string data)
+	{
+		((GameControl)FindObjectOfType(typeof(GameControl))).ClaimClams(int.Parse(data));
+	} //QuestClaimed
 
 	void LoadSaved()
 	{
@@ -95,6 +103,9 @@ public class GameControl : MonoBehaviour
 		coinDoublerUnlocked = PlayerPrefs.GetInt("coinDoubler", 0) == 1;
 		cheatsOn = GetData("cheats") == "on";
 		Application.targetFrameRate = GetData("battery") == "on" ? 30 : 60;
+		eBonusTimer.Initialize();
+		eTranslate.Initialize();
+		eAds.testMode = GetData("adDebug") == "on";
 	} //LoadSaved
 
 	public void SoundPlay(AudioClip clip)
@@ -177,7 +188,9 @@ public class GameControl : MonoBehaviour
 		obstacles.Clear();
 		if (player == null) player = Instantiate(playerPrefab);
 		score = 0;
+		gameObject.BroadcastMessage("UpdateScoreUI", score, SendMessageOptions.DontRequireReceiver);
 		dashing = false;
+		Time.timeScale = 1f;
 		state = "title";
 		RefreshUI();
 	} //GameReload
@@ -284,6 +297,7 @@ public class GameControl : MonoBehaviour
 		}
 		ThemeUnlock(id);
 		ThemeSwitch(id, false);
+		MenuAction("Inventory");
 	} //ThemeBuy
 
 	void ThemeUnlock(int id)
@@ -427,8 +441,12 @@ public class GameControl : MonoBehaviour
 	{
 		eIAP.Buy(productID, (id, paid) =>
 		{
+			if (showMessage)
+			{
+				message = eTranslate.Translate(paid ? "purchaseDone" : "purchaseFailed");
+				MenuAction("Shop");
+			}
 			if (paid) StoreGrant(id);
-			if (showMessage) message = eTranslate.Translate(paid ? "purchaseDone" : "purchaseFailed");
 		});
 	} //StoreBuy
 
@@ -502,6 +520,7 @@ public class GameControl : MonoBehaviour
 		PlayerPrefs.DeleteAll();
 		eGift.ClearAll();
 		LoadSaved();
+		eAds.Initialize(gameID);
 		RefreshUI();
 	} //CheatClearAll
 

@@ -22,6 +22,7 @@ public class CheatTests : Play
 		Assert.Contains(" fps (", Do("wait 0.5"));
 		Do("tap CheatClear");
 		Assert.Equal(0, Game.coins);
+		Assert.DoesNotContain("(test)", Do("tap FreeCoins"));
 		Assert.False(Game.cheatsOn);
 		Assert.Equal(1, eGift.day);
 	}

@@ -61,12 +61,15 @@ public class MenuTests : Play
 	[Fact]
 	public void RestartFadesOutReloadsAndShowsTitle()
 	{
-		Do("tap Start", "tap Abort", "wait 0.1", "tap Restart");
+		Do("tap Start", "wait 1", "tap Abort", "wait 0.1", "tap Restart");
 		Assert.Equal("FadeOut", Scene.Screens());
 		Do("wait 1");
 		Assert.Equal("Title", Scene.Screens());
 		Assert.Equal(0, Game.score);
+		Assert.Equal("0", Find<UnityEngine.UI.Text>("Score").text);
 		Assert.NotNull(Object.FindObjectOfType<ExplodeDestroy>());
+		Do("tap Start", "tap Pause", "tap Restart", "wait 1", "tap Start", "wait 1");
+		Assert.True(Game.score > 0);
 	}
 
 	[Fact]

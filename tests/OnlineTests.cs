@@ -18,6 +18,7 @@ public class OnlineTests : Play
 		Assert.True(eQuests.canCollect);
 		Assert.Contains("quest claimed: Chest hunter", Do("tap Quests"));
 		Assert.False(eQuests.canCollect);
+		Assert.Equal(50, Game.clams);
 	}
 
 	[Fact]

@@ -13,8 +13,6 @@ public class StoreTests : Play
 		Assert.Equal("$2.99", Find<IAPButton>("CoinDoubler").priceLabel.text);
 		Assert.Contains("purchase com.elvonia.dive.piggy: unpaid", Do("click piggy Buy"));
 		Assert.Equal(0, Game.clams);
-		Assert.Equal("The purchase did not go through.", Game.message);
-		Do("tap Main", "tap Shop");
 		Assert.Equal("The purchase did not go through.", Find<Text>("Message").text);
 		Assert.Contains("purchase com.elvonia.Dive.CoinDoubler: unpaid", Do("tap CoinDoublerBuy"));
 		Assert.False(Game.coinDoublerUnlocked);

@@ -17,6 +17,7 @@ public class ThemeTests : Play
 		Assert.Equal("locked", Game.themes[1].status);
 		Do("tap CheatClams", "click Inventory Buy true");
 		Assert.Equal("unlocked", PlayerPrefs.GetString("status_mermaid"));
+		Assert.False(Find<Transform>("Buy").gameObject.activeSelf);
 		Assert.Equal(0, Game.clams);
 		Assert.Equal(1, Game.themeID);
 		Do("tap Settings", "tap Inventory", "wait 0.5", "click Inventory Buy false");
