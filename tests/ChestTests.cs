@@ -56,6 +56,8 @@ public class ChestTests : Play
 		Assert.True(Find<Transform>("WatchVideoActive").gameObject.activeInHierarchy);
 		Assert.NotEqual(1f, Find<FeatureControl>("Feature").transform.localScale.x);
 		Assert.Contains("[ads] video videoCoins watched", Do("tap Feature"));
+		Do("tap GameOver");
+		Assert.Equal("CoinDoublerActive", Game.feature);
 		Do("tap CheatReward", "tap GameOver");
 		Assert.Equal("OpenChestActive", Game.feature);
 		Do("click OpenChest ActivateFeature");

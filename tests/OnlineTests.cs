@@ -1,4 +1,5 @@
-using Assets.SimpleAndroidNotifications;
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -53,11 +54,10 @@ public class OnlineTests : Play
 	[Fact]
 	public void QuitSchedulesTheChestReminderAndTheNextStartClearsIt()
 	{
-		Do("key escape");
-		NotificationParams reminder = NotificationManager.scheduled[NotificationManager.scheduled.Count - 1];
-		Assert.InRange(reminder.Delay.TotalSeconds, 6 * 3600 - 10, 6 * 3600);
-		Assert.Equal("Your free treasure chest is ready to open!", reminder.Message);
+		Assert.Matches(@"\[notification\] #\d+ in 2(1600|159\d) s: Whoo-hoo! Your free treasure chest is ready to open!", Do("key escape"));
+		StringWriter nextStart = new StringWriter();
+		Console.SetOut(nextStart);
 		Scene.Build();
-		Assert.Empty(NotificationManager.scheduled);
+		Assert.Contains("[notification] cancelled 1", nextStart.ToString());
 	}
 }

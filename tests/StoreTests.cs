@@ -47,7 +47,7 @@ public class StoreTests : Play
 		Do("tap FreeCoins");
 		Assert.Equal("RewardCoins", Scene.Screens());
 		Assert.Equal(50, Game.coins);
-		Do("tap CoinDoublerVideo");
+		Assert.Contains("[ads] video loaded", Do("wait 30", "tap CoinDoublerVideo"));
 		Assert.Equal("RewardCoinDoubler", Scene.Screens());
 		Assert.Equal(1, PlayerPrefs.GetInt("coinDoubler"));
 	}

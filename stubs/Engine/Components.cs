@@ -27,11 +27,10 @@ namespace UnityEngine
 	public class MeshRenderer : Component
 	{
 		Material instance;
-		public Material sharedMaterial;
 		/// <summary>
-		/// Reading it gives this renderer its own copy of the shared material.
+		/// Reading it gives this renderer its own material.
 		/// </summary>
-		public Material material { get { return instance ?? (instance = new Material { mainTexture = sharedMaterial?.mainTexture }); } }
+		public Material material { get { return instance ?? (instance = new Material()); } }
 	}
 
 	public class CanvasGroup : Component
@@ -90,7 +89,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 5f;
+		float orthographicSize = 5f;
 
 		public static Camera main { get { return (Camera)Frames.All().Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c); } }
 

@@ -137,7 +137,6 @@ namespace UnityEngine
 
 		public void Invoke(string method, float time) { InvokeRepeating(method, time, 0f); }
 		public void InvokeRepeating(string method, float time, float repeatRate) { Frames.invokes.Add(new Frames.Invocation { target = this, method = method, at = Time.time + time, rate = repeatRate }); }
-		public void CancelInvoke() { Frames.invokes.RemoveAll(i => i.target == this); }
 		public void CancelInvoke(string method) { Frames.invokes.RemoveAll(i => i.target == this && i.method == method); }
 		public void StartCoroutine(string method) { StartCoroutine((IEnumerator)Frames.Run(this, method, null)); }
 		public void StartCoroutine(IEnumerator routine)

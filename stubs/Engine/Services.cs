@@ -14,7 +14,7 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { None, Escape, Return, Pause, C }
-	public enum DeviceOrientation { Unknown, Portrait, FaceUp, FaceDown }
+	public enum DeviceOrientation { Portrait, FaceDown }
 
 	/// <summary>
 	/// Read by the scripts; set by the host between frames. A key is down for one frame and held
@@ -61,7 +61,7 @@ namespace UnityEngine
 	/// </summary>
 	public static class PlayerPrefs
 	{
-		public static string path = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
+		static string path = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
 		static Dictionary<string, string> values;
 
 		static Dictionary<string, string> Values()
@@ -88,7 +88,6 @@ namespace UnityEngine
 	/// </summary>
 	public static class Resources
 	{
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		public static Object Load(string path, Type type)
 		{
 			string folder = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
@@ -106,7 +105,7 @@ namespace UnityEngine
 		public static int width = 1125, height = 2436;
 	}
 
-	public enum TextAnchor { UpperLeft, MiddleCenter, LowerRight }
+	public enum TextAnchor { LowerRight }
 	public class GUIStyleState { public Color textColor = Color.white; }
 	public class GUIStyle
 	{

@@ -42,7 +42,6 @@ namespace UnityEngine
 			Vector3 dir = angle <= maxRadians ? b : (a * (float)Math.Sin(angle - maxRadians) + b * (float)Math.Sin(maxRadians)) / (float)Math.Sin(angle);
 			return dir / dir.magnitude * length;
 		}
-		public override string ToString() { return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z); }
 	}
 
 	/// <summary>

@@ -1,7 +1,7 @@
 // Stand-in for the Android notifications plug-in (Assets.SimpleAndroidNotifications): scheduled
-// notifications are kept in a list and printed; CancelAll empties it.
+// notifications are kept in a file beside the program and printed; CancelAll empties it.
 using System;
-using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 namespace Assets.SimpleAndroidNotifications
@@ -26,18 +26,19 @@ namespace Assets.SimpleAndroidNotifications
 
 	public static class NotificationManager
 	{
-		public static List<NotificationParams> scheduled = new List<NotificationParams>();
+		static string path = Path.Combine(AppContext.BaseDirectory, "Notifications.txt");
 
 		public static void SendCustom(NotificationParams notification)
 		{
-			scheduled.Add(notification);
-			Console.WriteLine("[notification] #" + notification.Id + " in " + notification.Delay.TotalSeconds + " s: " + notification.Title + " " + notification.Message);
+			string line = "#" + notification.Id + " in " + notification.Delay.TotalSeconds + " s: " + notification.Title + " " + notification.Message;
+			File.AppendAllLines(path, new[] { line });
+			Console.WriteLine("[notification] " + line);
 		}
 
 		public static void CancelAll()
 		{
-			Console.WriteLine("[notification] cancelled " + scheduled.Count);
-			scheduled.Clear();
+			Console.WriteLine("[notification] cancelled " + (File.Exists(path) ? File.ReadAllLines(path).Length : 0));
+			File.Delete(path);
 		}
 	}
 }

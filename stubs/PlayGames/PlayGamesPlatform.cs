@@ -69,7 +69,7 @@ namespace GooglePlayGames
 
 	public class EventsClient
 	{
-		public Dictionary<string, uint> counts = new Dictionary<string, uint>();
+		Dictionary<string, uint> counts = new Dictionary<string, uint>();
 
 		/// <summary>
 		/// Counts the event, and advances the milestone of each accepted quest that waits on it.
@@ -89,13 +89,13 @@ namespace GooglePlayGames
 
 namespace GooglePlayGames.BasicApi
 {
-	public enum DataSource { ReadCacheOrNetwork, ReadNetworkOnly }
-	public enum ResponseStatus { Success, InternalError }
+	public enum DataSource { ReadNetworkOnly }
+	public enum ResponseStatus { Success }
 }
 
 namespace GooglePlayGames.BasicApi.Quests
 {
-	public enum QuestFetchFlags { Upcoming, Open, Accepted, Completed, CompletedNotClaimed, All }
+	public enum QuestFetchFlags { Open, Accepted, CompletedNotClaimed, All }
 	public enum QuestState { Open, Accepted, Completed, Claimed }
 	public enum QuestUiResult { UserRequestsQuestAcceptance, UserRequestsMilestoneClaiming, UserCanceled }
 	public enum QuestAcceptStatus { Success, QuestNotOpen }
