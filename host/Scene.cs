@@ -1,6 +1,7 @@
 // The start: does the engine's part and no more. Builds the scene in code (the engine would load
 // it), steps frames with simulated time and turns typed commands into input.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using GooglePlayGames;
@@ -14,6 +15,7 @@ public static class Scene
 	public static GameControl game;
 	public static Menu menu;
 	static KeyCode heldKey = KeyCode.None;
+	static Dictionary<Transform, (Vector3 at, Vector3 scale)> placed;
 
 	static GameObject Make(string name, Transform parent, params Type[] types)
 	{
@@ -63,7 +65,6 @@ public static class Scene
 		prefabs.gameObject.SetActive(false);
 
 		Transform player = Make("Diver", prefabs, typeof(ExplodeDestroy)).transform;
-		player.position = new Vector3(0f, -2f, 0f);
 		ExplodeDestroy diver = player.GetComponent<ExplodeDestroy>();
 		diver.explosion = Make("Bubbles", prefabs).transform;
 		diver.explodeSound = Clip("explode", 0.5f);
@@ -74,15 +75,16 @@ public static class Scene
 		Collider body = Make("Body", player, typeof(Collider)).GetComponent<Collider>();
 		body.tag = "Player";
 		body.size = new Vector3(0.6f, 0.6f, 1f);
+		player.position = new Vector3(0f, -2f, 0f);
 
 		Transform jellyfish = Make("Jellyfish", prefabs, typeof(Scroller), typeof(GameEnder), typeof(Collider)).transform;
-		jellyfish.GetComponent<Scroller>().wrapDistance = 4.6f;
+		jellyfish.GetComponent<Scroller>().wrapDistance = 1.5f;
 		jellyfish.GetComponent<Collider>().isTrigger = true;
 		jellyfish.GetComponent<Collider>().size = new Vector3(0.8f, 0.8f, 1f);
 
 		Theme hidden = NewTheme(prefabs, "pearl", "Pearl Diver", Theme.Rarity.Epic);
 		hidden.hidden = true;
-		hidden.collect = "pearls";
+		hidden.collect = "chests_unlocked";
 		root.AddComponent<AudioSource>();
 		game = root.AddComponent<GameControl>();
 		game.themes = new[] { NewTheme(prefabs, "scuba", "Scuba Diver", Theme.Rarity.Normal), NewTheme(prefabs, "mermaid", "Mermaid", Theme.Rarity.Rare),
@@ -188,6 +190,7 @@ public static class Scene
 		hint.showAfterSeconds = 2f;
 		Make("OfferPicture", m.Find("Offer"), typeof(Image), typeof(OfferImage));
 
+		placed = Frames.All().ToDictionary(g => g.transform, g => (g.transform.localPosition, g.transform.localScale));
 		root.SetActive(true);
 		Frames.Step(FrameTime());
 	}
@@ -317,12 +320,28 @@ public static class Scene
 		return "screen " + Screens() + " | state " + game.state + " | score " + game.score + " | coins " + game.coins + " | clams " + game.clams;
 	}
 
+	static string Of(params float[] values) { return "(" + string.Join(", ", values.Select(v => v.ToString("0.00"))) + ")"; }
+
+	/// <summary>
+	/// The visible labels, then a line for each visible object with an image, an alpha, or a place
+	/// or scale other than the scene gave it (spawned objects: other than none), then the fonts.
+	/// </summary>
 	static void Show()
 	{
-		foreach (GameObject g in Frames.All().Where(g => g.activeInHierarchy))
+		GameObject[] visible = Frames.All().Where(g => g.activeInHierarchy).ToArray();
+		Text[] labels = visible.Select(g => g.GetComponent<Text>()).Where(label => label != null && label.enabled).ToArray();
+		foreach (Text label in labels) Console.WriteLine("  " + label.name + ": " + label.text + (label.color.a < 1f ? " (dimmed)" : string.Empty));
+		foreach (GameObject g in visible)
 		{
-			Text label = g.GetComponent<Text>();
-			if (label != null && label.enabled) Console.WriteLine("  " + g.name + ": " + label.text + (label.color.a < 1f ? " (dimmed)" : string.Empty));
+			Image image = g.GetComponent<Image>();
+			CanvasGroup group = g.GetComponent<CanvasGroup>();
+			Transform t = g.transform;
+			(Vector3 at, Vector3 scale) put = placed.TryGetValue(t, out var p) ? p : (Vector3.zero, Vector3.one);
+			string line = (image ? " image " + (image.sprite ? image.sprite.name : "none") + " " + Of(image.color.r, image.color.g, image.color.b, image.color.a) : string.Empty)
+				+ (group ? " alpha " + group.alpha.ToString("0.00") : string.Empty)
+				+ ((t.localPosition - put.at).magnitude > 1e-3f || (t.localScale - put.scale).magnitude > 1e-3f ? " at " + Of(t.position.x, t.position.y, t.position.z) + " scale " + Of(t.localScale.x, t.localScale.y, t.localScale.z) : string.Empty);
+			if (line != string.Empty) Console.WriteLine("  " + g.name + ":" + line);
 		}
+		Console.WriteLine("  fonts: " + string.Join(", ", labels.Where(label => label.font).Select(label => label.font.name).Distinct()));
 	}
 }

@@ -8,7 +8,7 @@ public class EffectTests : Play
 	public void ScreenEffectsMoveFadeAndTime()
 	{
 		Assert.Equal(-20f, Find<ScoreUI>("Score").transform.localPosition.y);
-		Assert.Equal("playBadge", Find<Image>("StoreBadge").sprite.name);
+		Assert.Contains("StoreBadge: image playBadge", Do("show"));
 		Transform arrow = Find<PingPong>("Arrow").transform;
 		Do("tap Settings", "tap Back", "wait 0.5");
 		Assert.InRange(arrow.position.y, 0.24f, 0.27f);

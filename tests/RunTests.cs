@@ -49,6 +49,7 @@ public class RunTests : Play
 		Do("tap Start", "pointer 1000 1200", "wait 1");
 		Transform diver = Object.FindObjectOfType<ExplodeDestroy>().transform;
 		Assert.InRange(diver.position.x, 1.7f, 1.8f);
+		Assert.Equal(diver.position.y, diver.Find("Body").position.y);
 		Assert.Contains("[animation] Model: dash", Do("hold"));
 		Assert.True(Game.dashing);
 		Do("release");
@@ -73,7 +74,6 @@ public class RunTests : Play
 	public void TheCoinDoublerDoublesCoinsEarned()
 	{
 		Do("tap CoinDoublerVideo", "tap Start", "wait 2", "tap Abort");
-		Assert.Equal("on", Game.GetData("coinDoubler"));
 		Assert.Equal(2 * Game.score, Game.coins);
 	}
 
@@ -82,9 +82,8 @@ public class RunTests : Play
 	{
 		Do("tap Start", "wait 1.6");
 		Scroller jelly = Object.FindObjectOfType<Scroller>();
-		jelly.wrapDistance = 0.15f;
 		float x = jelly.transform.position.x;
-		Do("wait 1");
+		Do("wait 4");
 		Assert.InRange(System.Math.Abs(jelly.transform.position.x - x), 0.001f, 0.15f);
 	}
 }

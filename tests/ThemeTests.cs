@@ -47,14 +47,14 @@ public class ThemeTests : Play
 		Do("tap CheatClams", "tap CheatClams", "tap Inventory");
 		Find<Inventory>("Inventory").ForceSelectByName("pearl");
 		Do("wait 2");
-		Assert.Equal("Find 10 pearls", Find<Text>("AdMessage").text);
+		Assert.Equal("Find 10 chests", Find<Text>("AdMessage").text);
 		Do("click Inventory Buy true");
 		Assert.Equal("locked", Game.themes[3].status);
-		PlayerPrefs.SetInt("pearls", 4);
+		PlayerPrefs.SetInt("chests_unlocked", 4);
 		Do("tap Settings", "tap CheatToggle", "tap Inventory");
 		Find<Inventory>("Inventory").ForceSelectByName("pearl");
 		Do("wait 2");
-		Assert.Equal("Found 4/10 pearls", Find<Text>("AdMessage").text);
+		Assert.Equal("Found 4/10 chests", Find<Text>("AdMessage").text);
 		Do("click Inventory Buy true");
 		Assert.Equal("unlocked", Game.themes[3].status);
 	}
