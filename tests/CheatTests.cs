@@ -14,13 +14,13 @@ public class CheatTests : Play
 		Assert.Equal(100, PlayerPrefs.GetInt("clams"));
 		Do("tap CheatFreebie", "tap OpenChest");
 		Assert.Equal("Unlock", Scene.Screens());
-		Do("tap OpenChest");
-		Assert.Equal("Unlock", Scene.Screens());
+		Do("tap Back", "tap OpenChest");
+		Assert.Equal("Title", Scene.Screens());
 		Assert.Contains("in test mode", Do("tap AdDebugToggle"));
 		Assert.Contains("holiday_pack: unpaid", Do("tap CheatBuy"));
 		Do("tap CheatToggle");
 		Assert.Contains(" fps (", Do("wait 0.5"));
-		Do("tap CheatClear");
+		Do("tap Gift", "click Day1 Collect", "tap CheatClear");
 		Assert.Equal(0, Game.coins);
 		Assert.DoesNotContain("(test)", Do("tap FreeCoins"));
 		Assert.False(Game.cheatsOn);

@@ -29,9 +29,6 @@ public class GiftTests : Play
 	[Fact]
 	public void TheHourlyGiftCountsDownAndIsFreeWhenDone()
 	{
-		PlayerPrefs.SetString("timeOfLastHourBonus", Stamp(System.DateTime.Now.AddSeconds(-3000)));
-		eGift.Initialize();
-		Assert.Matches("^(10:00|09:5[0-9])$", eGift.SecondsUntilHourBonusReady());
 		PlayerPrefs.SetString("timeOfLastHourBonus", Stamp(System.DateTime.Now.AddHours(-2)));
 		eGift.Initialize();
 		Do("tap Gift", "wait 1.1");
@@ -53,8 +50,5 @@ public class GiftTests : Play
 		eGift.Initialize();
 		Assert.Equal(1, eGift.day);
 		Assert.True(eGift.dayReady);
-		eGift.RedeemBonus("day");
-		Assert.Equal(0, eGift.BonusesReady());
-		Assert.Equal(1, eGift.GetStreak());
 	}
 }

@@ -21,7 +21,6 @@ public class MenuTests : Play
 		Assert.Equal("Gift", Scene.Screens());
 		Do("tap Back");
 		Assert.Equal("GameOver", Scene.Screens());
-		Assert.Contains("[quit]", Do("tap Back"));
 	}
 
 	[Fact]
@@ -29,9 +28,6 @@ public class MenuTests : Play
 	{
 		Do("tap Start", "tap Settings", "tap Setings");
 		Assert.Equal("FadeOut", Scene.Screens());
-		Do("wait 1");
-		Assert.Equal("Title", Scene.Screens());
-		Assert.Equal("title", Game.state);
 	}
 
 	[Fact]

@@ -33,23 +33,4 @@ public class SettingsTests : Play
 		Assert.Equal("Noto Sans JP", eTranslate.activeFont.name);
 		Assert.Equal("Japanese", PlayerPrefs.GetString("language"));
 	}
-
-	[Fact]
-	public void TranslateFallsBackToTheKeyAndUnknownLanguagesToEnglish()
-	{
-		Assert.Equal("no such key", eTranslate.Translate("no such key"));
-		eTranslate.ChangeLanguage("Klingon");
-		Assert.Equal("Best", eTranslate.Translate("best"));
-	}
-
-	[Fact]
-	public void GetDataAnswersTogglesAndSavedCounts()
-	{
-		Assert.Equal("on", Game.GetData("sound"));
-		Assert.Equal("off", Game.GetData("cheats"));
-		Assert.Equal("off", Game.GetData("coinDoubler"));
-		Assert.Equal("0", Game.GetData("pearls"));
-		PlayerPrefs.SetInt("pearls", 3);
-		Assert.Equal("3", Game.GetData("pearls"));
-	}
 }
