@@ -177,7 +177,10 @@ public static class Scene
 		}
 		Make("Icon", m.Find("RewardTheme"), typeof(RewardIcon));
 
-		Make("Fade", m.Find("FadeOut"), typeof(CanvasGroup), typeof(Image), typeof(Fader)).GetComponent<CanvasGroup>().alpha = 0f;
+		GameObject fade = Make("Fade", m.Find("FadeOut"), typeof(CanvasGroup), typeof(Image), typeof(Fader));
+		fade.GetComponent<CanvasGroup>().alpha = 0f;
+		// Covered in 0.75 s, when Menu's RestartCR reloads the scene.
+		fade.GetComponent<Fader>().duration = 0.75f;
 		Instructions lines = Label("Lines", m.Find("Instructs")).gameObject.AddComponent<Instructions>();
 		lines.lines = new[] { "Move your finger to steer", "Hold to dash past the jellyfish" };
 		Instructions steps = Label("Steps", m.Find("Tutorial")).gameObject.AddComponent<Instructions>();

@@ -13,10 +13,18 @@ public class PingPong : MonoBehaviour {
     startPos = transform.position;
     endPos = startPos + endOffset;
     state = "ready";
+    // The first OnEnable was skipped, so the movement is started here.
+    OnEnable();
   }
 
   void Update () {
     transform.position += delta * Time.deltaTime;
+    // Turn back on passing endPos going out, or startPos coming back.
+    Vector3 turn = Vector3.Dot(delta, endOffset) > 0 ? endPos : startPos;
+    if (Vector3.Dot(turn - transform.position, delta) < 0) {
+      transform.position = turn * 2f - transform.position;
+      delta *= -1f;
+    }
   }
   
   void OnEnable () {

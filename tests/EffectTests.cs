@@ -10,6 +10,10 @@ public class EffectTests : Play
 		Assert.Equal(-20f, Find<ScoreUI>("Score").transform.localPosition.y);
 		Assert.Contains("StoreBadge: image playBadge", Do("show"));
 		Transform arrow = Find<PingPong>("Arrow").transform;
+		Do("wait 0.5");
+		Assert.InRange(arrow.position.y, 0.24f, 0.27f);
+		Do("wait 1");
+		Assert.InRange(arrow.position.y, 0.23f, 0.27f);
 		Do("tap Settings", "tap Back", "wait 0.5");
 		Assert.InRange(arrow.position.y, 0.24f, 0.27f);
 		Assert.NotEqual(Color.white, Find<Image>("StartButton").color);
@@ -24,7 +28,7 @@ public class EffectTests : Play
 		Assert.NotEqual(0f, score.anchoredPosition.x);
 		Do("wait 5");
 		Assert.Equal(0f, score.anchoredPosition.x, 1);
-		Do("tap Restart", "wait 0.5");
-		Assert.InRange(Find<CanvasGroup>("Fade").alpha, 0.4f, 0.7f);
+		Do("tap Restart", "wait 0.6");
+		Assert.InRange(Find<CanvasGroup>("Fade").alpha, 0.75f, 0.85f);
 	}
 }
