@@ -55,8 +55,8 @@ public class Fader : MonoBehaviour {
 		image.enabled = true;
 		canvas.alpha = startColor;
 
-		//keep track of when we started
-		startTime = Time.realtimeSinceStartup;
+		//keep track of when we start, after the delay
+		startTime = Time.realtimeSinceStartup + delay;
 
 		//tween (repeatedly execute) ChangeColor
 		InvokeRepeating("ChangeColor", delay, 0.01f);

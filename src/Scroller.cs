@@ -31,7 +31,7 @@ public class Scroller : MonoBehaviour {
 
     float offset = 0.0f;
     
-    if (Mathf.DeltaAngle(Camera.main.transform.eulerAngles.z, 180) < 5) {
+    if (Mathf.Abs(Mathf.DeltaAngle(Camera.main.transform.eulerAngles.z, 180)) < 5) {
       offset = 180;
     }
 

@@ -55,6 +55,7 @@ public static class eGift
 			// ParseExact throws if the stored string is not in exactly this format.
 			hourStartTime = DateTime.ParseExact(lastHourBonus, "yyyyMMddHHmmss", null);
 		}
+		hourActive = true;
 	} //HourInit
 
 	private static void DayInit()

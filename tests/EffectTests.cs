@@ -30,5 +30,9 @@ public class EffectTests : Play
 		Assert.Equal(0f, score.anchoredPosition.x, 1);
 		Do("tap Restart", "wait 0.6");
 		Assert.InRange(Find<CanvasGroup>("Fade").alpha, 0.75f, 0.85f);
+		Do("wait 1", "tap Start", "tap Abort");
+		Find<Fader>("Fade").delay = 0.3f;
+		Do("tap Restart", "wait 0.6");
+		Assert.InRange(Find<CanvasGroup>("Fade").alpha, 0.35f, 0.45f);
 	}
 }

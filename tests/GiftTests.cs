@@ -31,6 +31,8 @@ public class GiftTests : Play
 	{
 		PlayerPrefs.SetString("timeOfLastHourBonus", Stamp(System.DateTime.Now.AddHours(-2)));
 		eGift.Initialize();
+		Do("tap Main", "wait 0.2");
+		Assert.Equal("2", Find<Text>("BadgeCount").text);
 		Do("tap Gift", "wait 1.1");
 		Assert.Equal("Free", Find<GiftCollect>("Hourly").mainLabel.text);
 		Do("click Hourly Collect");
