@@ -492,7 +492,6 @@ public class Menu:MonoBehaviour
         history.Clear();
     }
 
-    static Dictionary<string, int> ou;
     void MenuShow(string newMenu)
     {
         eAnalytics.ScreenVisit(newMenu);
