@@ -20,9 +20,8 @@ public class Fader : MonoBehaviour {
 		image = gameObject.GetComponent<UnityEngine.UI.Image>();
 
 		startColor = canvas.alpha;
-		float endClor = 0.0f;
-		if (startColor == 0.0f) endClor = 1.0f;
-		endColor = endClor;
+		endColor = 0.0f;
+		if (startColor == 0.0f) endColor = 1.0f;
 
 		state = "ready";
 		// OnEnable skipped the first enable while uninitialized, so the fade is started here
