@@ -58,7 +58,7 @@ public class Inventory : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDra
 		icons = new Transform[gameControl.themes.Length];
 		int offset = 0;
 		foreach (Theme theme in gameControl.themes) {
-			Transform go = Instantiate(theme.icon, Vector3.zero, Quaternion.identity) as Transform;
+			Transform go = Instantiate(theme.icon, Vector3.zero, Quaternion.identity);
 			// Icon is added at runtime, so prefabs need no Icon of their own; the messages below
 			// then reach it.
 			go.gameObject.AddComponent<Icon>();

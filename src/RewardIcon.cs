@@ -22,7 +22,7 @@ public class RewardIcon : MonoBehaviour {
     if (icon != null) {
       Destroy(icon.gameObject);
     }
-    icon = Instantiate(gameControl.themes[gameControl.themeID].icon, Vector3.zero, Quaternion.identity) as Transform;
+    icon = Instantiate(gameControl.themes[gameControl.themeID].icon, Vector3.zero, Quaternion.identity);
     icon.parent = transform;
     icon.localPosition = Vector3.zero;
     icon.localScale = Vector3.one;
