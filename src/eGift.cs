@@ -104,7 +104,7 @@ public static class eGift
 			return 1;
 		}
 
-		//Streak is REST
+		//Streak is reset
 		DayReset();
 		// Re-reading the emptied date makes yesterday the start again, so the reset streak's first
 		// day is claimable.
